@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class Roller : MonoBehaviour {
+
+	public Transform[] roler;
+	public Transform targetAngle;
+	public GameObject flare;
+
+	void OnCollisionEnter(Collision other){
+		if (other.gameObject.tag == "Stone") {
+			GameObject fla = (GameObject)Instantiate (flare);
+			fla.transform.position = other.transform.position;
+			Destroy (other.gameObject);
+			// The level completes one second after the first stone is crushed, whatever stones
+			// remain.
+			Invoke ("CheckIfComplete", 1f);
+			
+		}
+	}
+
+	public void CheckIfComplete(){
+		GameManager.instance.LevelCompleted (GlobalValues.selectedLevel);
+	}
+	// Update is called once per frame
+	void Update () {
+		for(int i =0;i<roler.Length;i++){
+			// Each roller copies only the target's X angle, zeroing Y and Z.
+			roler [i].localEulerAngles = new Vector3 (targetAngle.localEulerAngles.x, 0f, 0f);
+		}
+	}
+}
