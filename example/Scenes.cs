@@ -60,7 +60,11 @@ public static class Scenes
         {
             manager.levels[i] = Obj("Level" + i, manager.totalLevels.gameObject).transform;
             for (int j = 1; j <= 2; j++)
-                Solid("Stone" + j, manager.levels[i].gameObject).tag = "Stone";
+            {
+                GameObject stone = Solid("Stone" + j, manager.levels[i].gameObject);
+                stone.tag = "Stone";
+                stone.transform.position = new Vector3(5 * j, 0, 10);
+            }
         }
 
         manager.vehicles = Obj("Vehicles").transform;

@@ -6,7 +6,7 @@ public class BrakeAds : MonoBehaviour
     private static int count = 0;
 
     /// <summary>
-    /// In mode 3 this counts calls and wraps at 3 back to 0; other modes leave the count unchanged.
+    /// In mode 3 every third call shows an interstitial; other modes leave the count unchanged.
     /// </summary>
     public void ShowAd()
     {
@@ -15,6 +15,7 @@ public class BrakeAds : MonoBehaviour
             count++;
             if (count == 3)
             {
+                SuperSDK.Instance.ShowInterstitial();
                 count = 0;
             }
         }
