@@ -22,7 +22,7 @@ namespace APPTUTTi
             int mode;
             if (!int.TryParse(Environment.GetEnvironmentVariable("AD_MODE"), out mode))
                 mode = 3;
-            Engine.Later(() => onSuccess(mode, true));
+            Engine.Later(() => onSuccess(mode, true), 0);
         }
 
         public void ShowInterstitial()
@@ -46,13 +46,13 @@ namespace APPTUTTi
         }
 
         /// <summary>
-        /// Answers when the video closes: onFail, as for a video not watched in full, unless fullView
-        /// is set.
+        /// Answers when the video closes, half a second later: onFail, as for a video not watched in
+        /// full, unless fullView is set.
         /// </summary>
         public void ShowVideo(Action onComplete, Action onFail)
         {
             Console.WriteLine("[SuperSDK] video");
-            Engine.Later(fullView ? onComplete : onFail);
+            Engine.Later(fullView ? onComplete : onFail, 0.5f);
         }
 
         public void Exit()
