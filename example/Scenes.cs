@@ -143,8 +143,8 @@ public static class Scenes
         timer.timerText = Label("TimerText", timer.gameObject);
         timer.levelFailed = Obj("LevelFailed");
         timer.levelFailed.transform.localScale = Vector3.zero;
-        ReviveButton revive = Obj("Revive", timer.levelFailed).AddComponent<ReviveButton>();
-        revive.gameObject.AddComponent<Button>().onClick = revive.Revive;
+        ReviveButton revive = Button("Revive", timer.levelFailed, null).AddComponent<ReviveButton>();
+        revive.GetComponent<Button>().onClick = revive.Revive;
         revive.levelFailed = timer.levelFailed;
         revive.tipsBack = manager.tipsBack;
         revive.onRewardClick = manager.onRewardClick;
