@@ -50,8 +50,8 @@ public static class Example
             Input.keyDown = key;
             Engine.Frame();
         }
-        else if (w[0] == "touch" && w.Length == 3)
-            Touch(GameObject.Find(w[1]), GameObject.Find(w[2]));
+        else if ((w[0] == "touch" || w[0] == "leave") && w.Length == 3)
+            Touch(GameObject.Find(w[1]), GameObject.Find(w[2]), w[0] == "leave");
         else if (w[0] == "pause" || w[0] == "resume")
         {
             foreach (GameObject g in Engine.objects.ToArray())
@@ -65,7 +65,7 @@ public static class Example
                     Show(g.transform, "");
         }
         else
-            Console.WriteLine("commands: wait S | click NAME | hold NAME S | drag X1 Y1 X2 Y2 | key escape | touch A B | pause | resume | show");
+            Console.WriteLine("commands: wait S | click NAME | hold NAME S | drag X1 Y1 X2 Y2 | key escape | touch A B | leave A B | pause | resume | show");
     }
 
     static float Number(string text)
@@ -99,9 +99,9 @@ public static class Example
     }
 
     /// <summary>
-    /// Physics contact between two objects with colliders: each gets the other's collider.
+    /// Physics contact between two objects with colliders, or its end: each gets the other's collider.
     /// </summary>
-    static void Touch(GameObject a, GameObject b)
+    static void Touch(GameObject a, GameObject b, bool leave)
     {
         Collider colliderA = a?.GetComponent<Collider>(), colliderB = b?.GetComponent<Collider>();
         if (colliderA == null || colliderB == null)
@@ -111,6 +111,11 @@ public static class Example
         }
         foreach (var (self, other) in new[] { (a, colliderB), (b, colliderA) })
         {
+            if (leave)
+            {
+                self.SendMessage("OnTriggerExit", other);
+                continue;
+            }
             self.SendMessage("OnTriggerEnter", other);
             self.SendMessage("OnTriggerStay", other);
             self.SendMessage("OnCollisionEnter", new Collision { gameObject = other.gameObject });

@@ -38,6 +38,10 @@ public class AdManager : MonoBehaviour {
 		{
 			Instance = this;
 		}
+		else
+		{
+			Destroy(gameObject);
+		}
 	}
 
 	void Start()

@@ -282,8 +282,8 @@ public class GameManager : MonoBehaviour {
         obj.GetComponent<Text>().text = text;
         tipsBack.SetActive(true);
         obj.SetActive(true);
-        // Unlike ReviveButton, this waits in scaled time, so if timeScale is 0 the tip stays up.
-        yield return new WaitForSeconds(1.0f);
+        // Waits in real time, as ReviveButton does, since the win and pause screens set timeScale to 0.
+        yield return new WaitForSecondsRealtime(1.0f);
         tipsBack.SetActive(false);
         obj.SetActive(false);
     }
@@ -314,8 +314,7 @@ public class GameManager : MonoBehaviour {
 			var strTemp = string.Join(",", str);
 			GlobalValues.levelStatus = strTemp;
 			GlobalValues.gameWin = true;
-			// Stars from time left: above 20 gives three, between 10 and 20 two, below 10 one.
-			// Exactly 10 or 20 matches no branch.
+			// Stars from time left: above 20 gives three, from 10 to 20 two, below 10 one.
 			if(GlobalValues.timer>20)
 			{
 				stars.GetChild(0).gameObject.SetActive(true);
@@ -323,7 +322,7 @@ public class GameManager : MonoBehaviour {
 				stars.GetChild(2).gameObject.SetActive(true);
 			}
 
-			if(GlobalValues.timer<20 && GlobalValues.timer>10)
+			if(GlobalValues.timer<=20 && GlobalValues.timer>=10)
 			{
 				stars.GetChild(0).gameObject.SetActive(true);
 				stars.GetChild(1).gameObject.SetActive(true);
@@ -353,7 +352,7 @@ public class GameManager : MonoBehaviour {
                 stars.GetChild(2).gameObject.SetActive(true);
             }
 
-            if (GlobalValues.timer < 15 && GlobalValues.timer > 5)
+            if (GlobalValues.timer <= 15 && GlobalValues.timer >= 5)
             {
                 stars.GetChild(0).gameObject.SetActive(true);
                 stars.GetChild(1).gameObject.SetActive(true);
@@ -379,7 +378,7 @@ public class GameManager : MonoBehaviour {
 				stars.GetChild(2).gameObject.SetActive(true);
 			}
 
-			if(GlobalValues.timer<20 && GlobalValues.timer>10)
+			if(GlobalValues.timer<=20 && GlobalValues.timer>=10)
 			{
 				stars.GetChild(0).gameObject.SetActive(true);
 				stars.GetChild(1).gameObject.SetActive(true);

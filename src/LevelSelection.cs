@@ -166,8 +166,7 @@ public class LevelSelection : MonoBehaviour
 
 
     /// <summary>
-    /// On success only the in-memory status array changes; GlobalValues.levelStatus stays as it
-    /// was.
+    /// On success the level is marked "0" in the status array and saved to GlobalValues.levelStatus.
     /// </summary>
     private void FzVideoADResult(bool isComplete)
     {
@@ -182,6 +181,7 @@ public class LevelSelection : MonoBehaviour
             int lvlTemp = System.Convert.ToInt32(clickObj.transform.name);
 
             lvlStatus[lvlTemp] = "0";
+            GlobalValues.levelStatus = string.Join(",", lvlStatus);
 
             clickObj.transform.GetChild(1).gameObject.SetActive(false);
             clickObj.transform.GetChild(2).gameObject.SetActive(false);
@@ -201,7 +201,8 @@ public class LevelSelection : MonoBehaviour
 
 
     /// <summary>
-    /// Shows the tip panel and one message for one scaled second, then hides both.
+    /// Shows the tip panel and one message for one real-time second, then hides both, so a zero
+    /// timeScale left by a won level does not keep them up.
     /// </summary>
     IEnumerator ChangeTips(GameObject obj)
     {
@@ -211,7 +212,7 @@ public class LevelSelection : MonoBehaviour
 
         obj.SetActive(true);
 
-        yield return new WaitForSeconds(1);
+        yield return new WaitForSecondsRealtime(1);
 
         tipsBack.SetActive(false);
 

@@ -42,7 +42,7 @@
 					if (arms.Length>0 && clamp >clampUpperValues[0] && clampUpperValues.Length>0) {
 						arms [0].Rotate (Vector3.left * turnSpeed * Time.deltaTime);
 
-						if (machineAudio != null) {
+						if (machineAudio != null && !machineAudio.isPlaying) {
 							machineAudio.Play ();
 							Debug.LogError (";sfjkasjafasdjfpsadj");
 						}
@@ -55,7 +55,7 @@
 					if (arms.Length>0 && clamp <clampLowerValues[0] && clampLowerValues.Length>0) {
 						arms [0].Rotate (Vector3.right * turnSpeed * Time.deltaTime);
 
-						if (machineAudio != null) {
+						if (machineAudio != null && !machineAudio.isPlaying) {
 							machineAudio.Play ();
 							Debug.LogError (";sfjkasjafasdjfpsadj");
 						}
@@ -70,7 +70,8 @@
 					// "sounds" object must exist when these buttons are used.
 					if (arms.Length>1 && clamp < clampLowerValues[1] && clampLowerValues.Length>1) {
 						arms [1].Rotate (Vector3.right * turnSpeed * Time.deltaTime);
-						machineAudio.Play ();
+						if (!machineAudio.isPlaying)
+							machineAudio.Play ();
 					}
 
 				}
@@ -82,7 +83,8 @@
 
 					if (arms.Length>1 && clamp > clampUpperValues[1] && clampUpperValues.Length>1) {
 						arms [1].Rotate (Vector3.left * turnSpeed * Time.deltaTime);
-						machineAudio.Play ();
+						if (!machineAudio.isPlaying)
+							machineAudio.Play ();
 
 					}
 
@@ -94,7 +96,8 @@
 
 					if (arms.Length>2 && clamp < clampLowerValues[2] && clampLowerValues.Length>2) {
 						arms [2].Rotate (Vector3.right * turnSpeed * Time.deltaTime);
-						machineAudio.Play ();
+						if (!machineAudio.isPlaying)
+							machineAudio.Play ();
 
 					}
 				
@@ -108,7 +111,8 @@
 
 						if (arms.Length > 2 && clamp > clampUpperValues [2]) {
 							arms [2].Rotate (Vector3.left * turnSpeed * Time.deltaTime);
-							machineAudio.Play ();
+							if (!machineAudio.isPlaying)
+								machineAudio.Play ();
 						}
 					}
 
@@ -116,11 +120,13 @@
 				// BR and BL spin arms[3] about its up axis with no clamp.
 				if (EventSystem.current.currentSelectedGameObject.name == "BR" && arms.Length>3) {
 					arms [3].Rotate (Vector3.up * turnSpeed * Time.deltaTime);
-					machineAudio.Play ();
+					if (!machineAudio.isPlaying)
+						machineAudio.Play ();
 				}
 				if (EventSystem.current.currentSelectedGameObject.name == "BL" && arms.Length>3) {
 					arms [3].Rotate (Vector3.down * turnSpeed * Time.deltaTime);
-					machineAudio.Play ();
+					if (!machineAudio.isPlaying)
+						machineAudio.Play ();
 
 				}
 
