@@ -86,8 +86,7 @@ public class AdManager : MonoBehaviour {
 	private void FzInitResult(int ggType, bool isSupportMoreGames)
 	{
 		displayStatus = ggType;
-		bool moreGames = isSupportMoreGames;
-		Debug.Log("<ADManager> displayStatus=" + displayStatus + ", moreGames=" + moreGames);
+		Debug.Log("<ADManager> displayStatus=" + displayStatus + ", moreGames=" + isSupportMoreGames);
 		// Modes other than 1, 2 and 3 leave showInterval at its previous value, which starts at 0.
 		switch (displayStatus)
 		{

@@ -1,12 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using APPTUTTi;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Sets up the scene for GlobalValues.selectedLevel and handles the win, pause and reward-time
@@ -311,8 +309,7 @@ public class GameManager : MonoBehaviour {
 			// stored list; on the last index this would run past the array.
 			var str = GlobalValues.levelStatus.Split(new char[] { ',' });
 			str[GlobalValues.selectedLevel + 1]="0";
-			var strTemp = string.Join(",", str);
-			GlobalValues.levelStatus = strTemp;
+			GlobalValues.levelStatus = string.Join(",", str);
 			GlobalValues.gameWin = true;
 			// Stars from time left: above 20 gives three, from 10 to 20 two, below 10 one.
 			if(GlobalValues.timer>20)
@@ -394,8 +391,7 @@ public class GameManager : MonoBehaviour {
 			iTween.ScaleTo(levelComplete, iTween.Hash("scale", new Vector3(1.0f, 1.0f, 1.0f), "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
 			var str = GlobalValues.levelStatus.Split(new char[] { ',' });
 			str[GlobalValues.selectedLevel + 1]="0";
-			var strTemp = string.Join(",", str);
-			GlobalValues.levelStatus = strTemp;
+			GlobalValues.levelStatus = string.Join(",", str);
 			GlobalValues.gameWin = true;
 			AudioListener.pause = true;
             Time.timeScale = 0.0f;
