@@ -225,7 +225,7 @@ public class GameManager : MonoBehaviour {
     public void InstructionOff()
 	{
 		// ignoretimescale lets the tween run while the game is paused.
-		iTween.ScaleTo (instruction, iTween.Hash ("scale", new Vector3 (0.0f, 0.0f, 0.0f), "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
+		iTween.ScaleTo (instruction, iTween.Hash ("scale", Vector3.zero, "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
 	
 	}
 	// Update is called once per frame
@@ -304,7 +304,7 @@ public class GameManager : MonoBehaviour {
 		{
             
             Debug.LogError("LevelOne Completed");
-			iTween.ScaleTo(levelComplete, iTween.Hash("scale", new Vector3(1.0f, 1.0f, 1.0f), "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
+			iTween.ScaleTo(levelComplete, iTween.Hash("scale", Vector3.one, "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
 			// Marks the next level as unlocked by writing "0" at index selectedLevel+1 in the
 			// stored list; on the last index this would run past the array.
 			var str = GlobalValues.levelStatus.Split(new char[] { ',' });
@@ -362,7 +362,7 @@ public class GameManager : MonoBehaviour {
                 stars.GetChild(1).gameObject.SetActive(false);
                 stars.GetChild(2).gameObject.SetActive(false);
             }
-            iTween.ScaleTo(levelComplete, iTween.Hash("scale", new Vector3(1.0f, 1.0f, 1.0f), "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
+            iTween.ScaleTo(levelComplete, iTween.Hash("scale", Vector3.one, "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
             AudioListener.pause = true;
             SuperSDK.Instance.ShowInterstitial();
         }
@@ -388,7 +388,7 @@ public class GameManager : MonoBehaviour {
 				stars.GetChild(1).gameObject.SetActive(false);
 				stars.GetChild(2).gameObject.SetActive(false);
 			}
-			iTween.ScaleTo(levelComplete, iTween.Hash("scale", new Vector3(1.0f, 1.0f, 1.0f), "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
+			iTween.ScaleTo(levelComplete, iTween.Hash("scale", Vector3.one, "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
 			var str = GlobalValues.levelStatus.Split(new char[] { ',' });
 			str[GlobalValues.selectedLevel + 1]="0";
 			GlobalValues.levelStatus = string.Join(",", str);
@@ -412,7 +412,7 @@ public class GameManager : MonoBehaviour {
 	{
 		Time.timeScale = 1.0f;
 		AudioListener.pause = false;
-		iTween.ScaleTo(pausePanel, iTween.Hash("scale", new Vector3(0.0f, 0.0f, 0.0f), "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
+		iTween.ScaleTo(pausePanel, iTween.Hash("scale", Vector3.zero, "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
     }
 
     //Pause Level event call is handle via this 
@@ -421,7 +421,7 @@ public class GameManager : MonoBehaviour {
         SuperSDK.Instance.ShowInterstitial();
 		AudioListener.pause = true;
         Time.timeScale = 0.0f;
-        iTween.ScaleTo(pausePanel, iTween.Hash("scale", new Vector3(1.0f, 1.0f, 1.0f), "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
+        iTween.ScaleTo(pausePanel, iTween.Hash("scale", Vector3.one, "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
 	}
 
     /// <summary>

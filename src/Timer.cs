@@ -74,7 +74,7 @@ public class Timer : MonoBehaviour
             APPTUTTi.SuperSDK.Instance.ShowInterstitial();
 
             AudioListener.pause = true;
-            iTween.ScaleTo(levelFailed, iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
+            iTween.ScaleTo(levelFailed, iTween.Hash("scale", Vector3.one, "time", 0.4f, "ignoretimescale", true, "easetype", "linear"));
 
             Time.timeScale = 0;
         }

@@ -15,7 +15,7 @@ public class UIAnimations : MonoBehaviour
 
     public void play()
     {
-        iTween.ScaleTo(this.gameObject, iTween.Hash("scale", new Vector3(1f, 1f, 1f), "time", 0.7f, "easetype", "linear", "ignoretimescale", true, "oncomplete", "play1", "oncompletetarget", this.gameObject));
+        iTween.ScaleTo(this.gameObject, iTween.Hash("scale", Vector3.one, "time", 0.7f, "easetype", "linear", "ignoretimescale", true, "oncomplete", "play1", "oncompletetarget", this.gameObject));
     }
 
 
