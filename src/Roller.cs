@@ -8,7 +8,7 @@ public class Roller : MonoBehaviour {
 
 	void OnCollisionEnter(Collision other){
 		if (other.gameObject.tag == "Stone") {
-			GameObject fla = (GameObject)Instantiate (flare);
+			GameObject fla = Instantiate (flare);
 			fla.transform.position = other.transform.position;
 			Destroy (other.gameObject);
 			// The level completes one second after the first stone is crushed, whatever stones
