@@ -11,8 +11,8 @@ public class Roller : MonoBehaviour {
 			GameObject fla = Instantiate (flare);
 			fla.transform.position = other.transform.position;
 			Destroy (other.gameObject);
-			// The level completes one second after the first stone is crushed, whatever stones
-			// remain.
+			// One second after each crushed stone the level is checked; LevelCompleted wins it only
+			// once no stone remains.
 			Invoke ("CheckIfComplete", 1f);
 			
 		}
