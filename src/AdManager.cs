@@ -25,10 +25,6 @@ public class AdManager : MonoBehaviour {
 	private static bool isShow=false;
 
     #region 购信回调
-    /// <summary>
-    /// Show an interstitial only when the app returns after being paused at least 10 seconds, and
-    /// only once per pause.
-    /// </summary>
     private static Action<string> av;
     #endregion
     private void Awake()
@@ -52,6 +48,10 @@ public class AdManager : MonoBehaviour {
 		});
 	}
 
+	/// <summary>
+	/// Show an interstitial only when the app returns after being paused at least 10 seconds, and
+	/// only once per pause.
+	/// </summary>
 	void OnApplicationPause(bool pause)
 	{
 		if (pause)
