@@ -46,14 +46,14 @@ public class Timer : MonoBehaviour
         timerText.text = GlobalValues.timer.ToString();
 
         // Counting starts three seconds after load.
-        Invoke("Timee", 3);
+        Invoke("CountDown", 3);
 
     }
 
 
 
 
-    public void Timee()
+    public void CountDown()
     {
         // The shown value is written before decrementing, so the display lags the counter by one;
         // at 1 it shows 1 and then fails.
@@ -63,7 +63,7 @@ public class Timer : MonoBehaviour
         // The countdown reschedules itself until the level is won.
         if (!GlobalValues.gameWin)
         {
-            Invoke("Timee", 1f);
+            Invoke("CountDown", 1f);
         }
 
         // On running out, audio pauses and time stops; the fail panel tween ignores timescale so
